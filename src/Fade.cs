@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Direction of a fade: In or Out.
+/// </summary>
+[Serializable]
+public enum Fade
+{
+	In,
+	Out
+}
