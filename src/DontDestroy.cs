@@ -31,6 +31,22 @@ public class DontDestroy : MonoBehaviour {
 		if(isLite)
 			AppFlood.Initialize("YOUR_APPFLOOD_APP_KEY", "YOUR_APPFLOOD_SECRET_KEY", AppFlood.AD_ALL);
 		
+		IABAndroidManager.purchaseSucceededEvent += purchaseSucceeded;
 		Application.LoadLevel("Menu");
+	}
+	
+	/// <summary>
+	/// A completed purchase is written where the scripts read it: the level unlock and the second
+	/// helicopter as saved prefs, a skip as the "skip" signal in txt.
+	/// </summary>
+	void purchaseSucceeded(string productId){
+		if(productId.EndsWith("_levels"))
+			PlayerPrefs.SetInt("levels", 1);
+		if(productId.EndsWith("_h1") || productId.EndsWith("_h1_lt"))
+			PlayerPrefs.SetInt("max_heli", 1);
+		PlayerPrefs.Save();
+		
+		if(productId.EndsWith("_skip") || productId.EndsWith("_skip_lt"))
+			GameObject.Find("txt").guiText.text = "skip";
 	}
 }
