@@ -131,7 +131,7 @@ public static class Scenes
 		Collider blades = Add<Collider>(rotor);
 		blades.isTrigger = true;
 		blades.size = new Vector3(1.6f, 0.2f, 1);
-		Add<rotor_collision>(rotor).electro_sound = Sound(rotor.transform, "electro_sound");
+		Add<rotor_collision>(rotor).electro_sound = Sound(rotor.transform, "spark_sound");
 		Make("tros_1", heli.transform, 0, -0.3f);
 		Make("tros_2", heli.transform, 0, -0.5f);
 		for (int p = 0; p <= 4; p++) Make(p.ToString(), copter.transform, 0, 0);
@@ -189,7 +189,7 @@ public static class Scenes
 		Add<FixedJoint>(slot).connectedBody = bed.rigidbody;
 		Make("star", null, 4, 3, true, "Bonus");
 		Add<Collider>(Make("wall", null, 24, 4)).size = new Vector3(1, 8, 1);
-		GameObject arrow = Make("arrow_back", null, 8, 1, false);
+		GameObject arrow = Make("arrow_back", null, 8, 1.5f, false);
 		Add<arrow_fade>(arrow);
 		Add<Animation>(arrow);
 		Add<Collider>(arrow).isTrigger = true;

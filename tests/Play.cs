@@ -22,13 +22,15 @@ static class Play
 	public static Vector3 At(string name) { return Find(name).transform.position; }
 	public static void Put(string name, float x, float y) { Find(name).transform.position = new Vector3(x, y, 0); }
 	public static bool Logged(string line) { return Host.Log.Contains(line); }
+	public static int Plays(string sound) { return Host.Plays(Find(sound).audio); }
+	public static float CameraX(string name) { return At(name).x - At("Main Camera").x; }
 	public static DontDestroy Store { get { return (DontDestroy)Find("GlobalStore").GetComponent(typeof(DontDestroy)); } }
 
-	// Boots and opens level n from its level page, with levels up to n - 1 played.
-	public static void Level(int n, bool lite = false, string control = "accel")
+	// Boots and opens level n from its level page, with levels up to n - 1 played unless told.
+	public static void Level(int n, bool lite = false, string control = "accel", int played = -1)
 	{
 		Boot(lite);
-		PlayerPrefs.SetInt("played_levels", n - 1);
+		PlayerPrefs.SetInt("played_levels", played < 0 ? n - 1 : played);
 		PlayerPrefs.SetString("control_type", control);
 		if (n >= 10) PlayerPrefs.SetInt("levels", 1);
 		Run(ToLevels);

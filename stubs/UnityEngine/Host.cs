@@ -72,6 +72,9 @@ namespace UnityEngine
 		public static void SetTouches(params Touch[] touches) { Input.touches = new List<Touch>(touches); }
 		public static void SetAcceleration(Vector3 acceleration) { Input.acceleration = acceleration; }
 
+		// How often a sound has been played.
+		public static int Plays(AudioSource source) { return source.plays; }
+
 		// An object's pixel position on the screen of Camera.main.
 		public static Vector3 ScreenPoint(GameObject go)
 		{

@@ -126,7 +126,7 @@ namespace UnityEngine
 
 		internal bool Intersects(Bounds o)
 		{
-			return min.x <= o.max.x && o.min.x <= max.x && min.y <= o.max.y && o.min.y <= max.y && min.z <= o.max.z && o.min.z <= max.z;
+			return min.x < o.max.x && o.min.x < max.x && min.y < o.max.y && o.min.y < max.y && min.z < o.max.z && o.min.z < max.z;
 		}
 
 		internal Vector3 ClosestPoint(Vector3 p)
