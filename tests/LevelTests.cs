@@ -203,13 +203,16 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void TiltPastHalfExplodesOnce()
+	public void TiltPastHalfExplodesOnceAndTheFadedNextIgnoresTaps()
 	{
 		Play.Level(1);
 		Play.Find("heli").transform.rotation = Quaternion.Euler(0, 0, 70);
 		Play.Run("wait 1");
 		Assert.Equal(1000, Play.Store.damage);
 		Assert.Equal(1, Play.Plays("crash_sound"));
+		Play.Run("wait 2.6\ntap next\nwait 1");
+		Assert.Equal(1, Play.Store.state);
+		Assert.Equal(0.7, Play.Alpha("overlay"), 3);
 	}
 
 	[Fact]
@@ -265,16 +268,6 @@ public class LevelTests
 		Play.Run("tap next\nwait 0.7");
 		Assert.Equal(load, Host.Log[^1]);
 		Assert.True(purchase == null || Play.Logged(purchase));
-	}
-
-	[Fact]
-	public void FadedNextIsIgnored()
-	{
-		Play.Level(1);
-		Play.Find("heli").transform.rotation = Quaternion.Euler(0, 0, 70);
-		Play.Run("wait 3.6\ntap next\nwait 1");
-		Assert.Equal(1, Play.Store.state);
-		Assert.Equal(0.7, Play.Alpha("overlay"), 3);
 	}
 
 	[Fact]

@@ -138,7 +138,7 @@ namespace UnityEngine
 				{
 					Collider a = colliders[i], b = colliders[j];
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if ((a.isTrigger || b.isTrigger) && (ra || rb) && ra != rb && a.bounds.Intersects(b.bounds))
+					if ((a.isTrigger || b.isTrigger) && ra != rb && a.bounds.Intersects(b.bounds))
 						now.Add((a, b));
 				}
 			foreach ((Collider a, Collider b) in now)

@@ -15,7 +15,7 @@ namespace UnityEngine
 		public static float time;
 	}
 
-	public enum KeyCode { UpArrow, DownArrow, LeftArrow, RightArrow }
+	public enum KeyCode { UpArrow, LeftArrow, RightArrow }
 
 	public struct Touch
 	{
