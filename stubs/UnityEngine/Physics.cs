@@ -81,14 +81,6 @@ namespace UnityEngine
 			body.transform.position = connected.transform.position + offset;
 			body.velocity = connected.velocity;
 		}
-
-		internal static void HoldAll()
-		{
-			foreach (GameObject go in Host.objects.ToArray())
-				foreach (Component c in go.components.ToArray())
-					if (c is Joint j && !j.destroyed && go.active && j.connectedBody && go.rigidbody && !go.rigidbody.isKinematic)
-						j.Hold(go.rigidbody);
-		}
 	}
 
 	public class HingeJoint : Joint { }
@@ -122,6 +114,7 @@ namespace UnityEngine
 		internal static void Simulate()
 		{
 			List<Collider> colliders = new List<Collider>();
+			List<Joint> joints = new List<Joint>();
 			foreach (GameObject go in Host.objects.ToArray())
 			{
 				if (!go.active) continue;
@@ -129,9 +122,15 @@ namespace UnityEngine
 				{
 					if (c is Rigidbody body) body.Integrate(Step);
 					if (c is Collider col && col.enabled && !col.destroyed) colliders.Add(col);
+					if (c is Joint joint && !joint.destroyed) joints.Add(joint);
 				}
 			}
-			Joint.HoldAll();
+			// After every body has moved, in the order the joints were made.
+			foreach (Joint joint in joints)
+			{
+				Rigidbody body = joint.gameObject.rigidbody;
+				if (joint.connectedBody && body && !body.isKinematic) joint.Hold(body);
+			}
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
