@@ -166,7 +166,8 @@ public static class Scenes
 	}
 
 	// One placeholder level for every N: the finish, a box with its slot to the right, a star on
-	// the way, a wall past the slot and the arrow back.
+	// the way, an arrow that the carried box passes through below the helicopter, a wall past
+	// the slot and the arrow back.
 	static void Level(string scene)
 	{
 		Empty("left", null, -60, 0);
@@ -189,9 +190,11 @@ public static class Scenes
 		Add<FixedJoint>(slot).connectedBody = bed.rigidbody;
 		Make("star", null, 4, 3, true, "Bonus");
 		Add<Collider>(Make("wall", null, 24, 4)).size = new Vector3(1, 8, 1);
-		GameObject arrow = Make("arrow_back", null, 8, 1.5f, false);
-		Add<arrow_fade>(arrow);
-		Add<Animation>(arrow);
-		Add<Collider>(arrow).isTrigger = true;
+		foreach (GameObject arrow in new[] { Make("arrow", null, 13, 0.5f), Make("arrow_back", null, 8, 1.5f, false) })
+		{
+			Add<arrow_fade>(arrow);
+			Add<Animation>(arrow);
+			Add<Collider>(arrow).isTrigger = true;
+		}
 	}
 }

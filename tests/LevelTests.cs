@@ -304,18 +304,22 @@ public class LevelTests
 		Assert.True(Play.Shown("hint"));
 	}
 
-	[Theory]
-	[InlineData("arrow_back", "heli", true)]
-	[InlineData("arrow", "heli", false)]
-	[InlineData("arrow", "box", true)]
-	public void ArrowFadesOnTheBoxAndTheBackArrowOnAnyContact(string arrow, string toucher, bool fades)
+	[Fact]
+	public void ArrowFadesOnTheBoxAndTheBackArrowOnAnyContact()
 	{
 		Play.Level(1);
-		GameObject sign = Play.Find("arrow_back");
-		sign.name = arrow;
-		sign.renderer.enabled = true;
-		Play.Put(toucher, sign.transform.position.x, sign.transform.position.y);
-		Play.Run("wait 0.02");
-		Assert.Equal(fades, sign.animation.isPlaying);
+		Play.Run(Play.ToBox + "\nhold RightArrow");
+		Animation sign = Play.Find("arrow").animation;
+		bool faded = false;
+		for (int frame = 0; frame < 115; frame++, faded |= sign.isPlaying) Play.Run("wait 0.02");
+		Assert.True(faded);
+		// The box is in its slot, the back arrow shows; the helicopter touches each arrow.
+		Play.Run("release RightArrow\nwait 2");
+		foreach (string arrow in new[] { "arrow", "arrow_back" })
+		{
+			Play.Put("heli", Play.At(arrow).x, Play.At(arrow).y);
+			Play.Run("wait 0.02");
+			Assert.Equal(arrow == "arrow_back", Play.Find(arrow).animation.isPlaying);
+		}
 	}
 }
