@@ -37,10 +37,8 @@ public class iTween : MonoBehaviour
 		iTween tween = (iTween)target.AddComponent(typeof(iTween));
 		tween.kind = kind;
 		tween.args = args;
-		tween.time = Number("time", 1);
-		tween.delay = Number("delay", 0);
-
-		float Number(string key, float otherwise) { return args.ContainsKey(key) ? Convert.ToSingle(args[key]) : otherwise; }
+		tween.time = tween.Number("time", 1);
+		tween.delay = tween.Number("delay", 0);
 	}
 
 	bool Local { get { return args.ContainsKey("islocal") && (bool)args["islocal"]; } }
@@ -69,7 +67,7 @@ public class iTween : MonoBehaviour
 		}
 	}
 
-	float Target(string key, float current) { return args.ContainsKey(key) ? Convert.ToSingle(args[key]) : current; }
+	float Number(string key, float otherwise) { return args.ContainsKey(key) ? Convert.ToSingle(args[key]) : otherwise; }
 
 	float Ease(float t)
 	{
@@ -88,7 +86,7 @@ public class iTween : MonoBehaviour
 		{
 			begun = true;
 			from = Value;
-			to = kind == "fade" ? new Vector3(Target("alpha", from.x), 0, 0) : new Vector3(Target("x", from.x), Target("y", from.y), Target("z", from.z));
+			to = kind == "fade" ? new Vector3(Number("alpha", from.x), 0, 0) : new Vector3(Number("x", from.x), Number("y", from.y), Number("z", from.z));
 		}
 		float t = time > 0 ? Math.Min(1, (elapsed - delay) / time) : 1;
 		float e = Ease(t);
