@@ -17,8 +17,7 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		internal readonly Vector3[] positions = new Vector3[2];
-		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
+		public void SetPosition(int index, Vector3 position) { }
 	}
 
 	public class Mesh
@@ -51,15 +50,10 @@ namespace UnityEngine
 	// Play marks the animation as playing until the end of the next frame.
 	public class Animation : Behaviour
 	{
-		internal string clip;
 		int until = -1;
 		public bool isPlaying { get { return Host.frame <= until; } }
 		public void Play() { Play("default"); }
-		public void Play(string animation)
-		{
-			clip = animation;
-			until = Host.frame + 1;
-		}
+		public void Play(string animation) { until = Host.frame + 1; }
 	}
 
 	// An orthographic camera over a screen of Screen.width by Screen.height pixels.
