@@ -132,12 +132,12 @@ namespace UnityEngine
 				if (joint.connectedBody && body && !body.isKinematic) joint.Hold(body);
 			}
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			List<Rigidbody> owners = colliders.ConvertAll(c => c.attachedRigidbody);
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if ((a.isTrigger || b.isTrigger) && ra != rb && a.bounds.Intersects(b.bounds))
+					if ((a.isTrigger || b.isTrigger) && owners[i] != owners[j] && a.bounds.Intersects(b.bounds))
 						now.Add((a, b));
 				}
 			foreach ((Collider a, Collider b) in now)
