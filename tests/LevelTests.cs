@@ -67,7 +67,7 @@ public class LevelTests
 	[Theory]
 	[InlineData(25, 25, 13.5, 13.5)]
 	[InlineData(100, 100, 14, 14)]
-	[InlineData(-100, -100, 12, 11)]
+	[InlineData(-100, -100, 12, 12)]
 	public void JoystickFollowsTheDragWithinItsClampsAndRestsOnRelease(int dx, int dy, float x, float y)
 	{
 		Play.Level(1, control: "joy");
