@@ -94,15 +94,15 @@ public class helicopter : MonoBehaviour
 
 	public helicopter()
 	{
-		rotor_pitch = ((float)(0.8));
+		rotor_pitch = 0.8f;
 	}
 
 	public virtual void Start()
 	{
-		Time.timeScale = ((float)(1));
+		Time.timeScale = 1;
 		overlay = GameObject.Find("overlay");
 		overlay.renderer.enabled = true;
-		GlobalStore = ((DontDestroy)(GameObject.Find("GlobalStore").GetComponent(typeof(DontDestroy))));
+		GlobalStore = (DontDestroy)GameObject.Find("GlobalStore").GetComponent(typeof(DontDestroy));
 		if ((GlobalStore.current_heli == 1))
 		{
 			heli3d = GameObject.Find("heli3D2");
@@ -128,7 +128,7 @@ public class helicopter : MonoBehaviour
 		kruk = GameObject.Find("kruk");
 		tros_1 = GameObject.Find("tros_1");
 		tros_2 = GameObject.Find("tros_2");
-		kruk_3b = ((LineRenderer)(((GameObject)GameObject.Find("kruk3_b")).GetComponent("LineRenderer")));
+		kruk_3b = (LineRenderer)GameObject.Find("kruk3_b").GetComponent("LineRenderer");
 		kruk_col = GameObject.Find("kruk_col");
 		point0 = GameObject.Find("0");
 		point1 = GameObject.Find("1");
@@ -136,16 +136,16 @@ public class helicopter : MonoBehaviour
 		point3 = GameObject.Find("3");
 		point4 = GameObject.Find("4");
 		this.menu = GameObject.Find("Menu");
-		InvokeRepeating("ScanForTarget", ((float)(0)), ((float)(1)));
-		Invoke("DoTest", ((float)(1)));
-		StartCoroutine_Auto(FadeAudio(((float)(4)), Fade.In));
+		InvokeRepeating("ScanForTarget", 0, 1);
+		Invoke("DoTest", 1);
+		StartCoroutine_Auto(FadeAudio(4, Fade.In));
 	}
 
 	public virtual void DoTest()
 	{
-		iTween.FadeTo(overlay, ((float)(0)), ((float)(0.5)));
+		iTween.FadeTo(overlay, 0, 0.5f);
 		finish = GameObject.Find("finish");
-		Invoke("OverlayOFF", ((float)(1)));
+		Invoke("OverlayOFF", 1);
 	}
 
 	public virtual void OverlayOFF()
@@ -158,40 +158,40 @@ public class helicopter : MonoBehaviour
 		{
 			// Speed decays by 10% each frame and each held button adds 0.1, capped at ±1 before
 			// the add, so the value can reach about 1.09.
-			speed *= ((float)(0.9));
+			speed *= 0.9f;
 			speedup = 0;
-			float angle = ((float)(default(float)));
+			float angle = 0;
 			// On-screen buttons signal a press by setting their x scale to 14. Resetting it to 13
 			// here uses up the press, so it has to be set again every frame to keep it held.
-			if (Input.GetKey(KeyCode.RightArrow) || button_right.transform.localScale.x == ((float)(14)))
+			if (Input.GetKey(KeyCode.RightArrow) || button_right.transform.localScale.x == 14)
 			{
-				if (!((speed >= ((float)(1)))))
+				if (!(speed >= 1))
 				{
-					speed += ((float)(0.1));
+					speed += 0.1f;
 				}
 				Vector3 inplace = button_right.transform.localScale;
-				inplace.x = ((float)(13));
+				inplace.x = 13;
 				button_right.transform.localScale = inplace;
 			}
-			if (Input.GetKey(KeyCode.LeftArrow) || button_left.transform.localScale.x == ((float)(14)))
+			if (Input.GetKey(KeyCode.LeftArrow) || button_left.transform.localScale.x == 14)
 			{
-				if (!((speed <= ((float)(-(1))))))
+				if (!(speed <= -1))
 				{
-					speed -= ((float)(0.1));
+					speed -= 0.1f;
 				}
 				Vector3 inplace_1 = button_left.transform.localScale;
-				inplace_1.x = ((float)(13));
+				inplace_1.x = 13;
 				button_left.transform.localScale = inplace_1;
 			}
-			if (Input.GetKey(KeyCode.UpArrow) || button_up.transform.localScale.x == ((float)(14)))
+			if (Input.GetKey(KeyCode.UpArrow) || button_up.transform.localScale.x == 14)
 			{
 				speedup = 1;
-				if (!((rotor_pitch >= ((float)(1)))))
+				if (!(rotor_pitch >= 1))
 				{
 					rotor_pitch = 1;
 				}
 				Vector3 inplace_2 = button_up.transform.localScale;
-				inplace_2.x = ((float)(13));
+				inplace_2.x = 13;
 				button_up.transform.localScale = inplace_2;
 			}
 			if ((Input.touchCount) > 0 && GlobalStore.control_type == "accel")
@@ -199,7 +199,7 @@ public class helicopter : MonoBehaviour
 				if ((Input.GetTouch(0).tapCount) > 0)
 				{
 					speedup = 1;
-					if (!((rotor_pitch >= ((float)(1)))))
+					if (!(rotor_pitch >= 1))
 					{
 						rotor_pitch = 1;
 					}
@@ -215,56 +215,56 @@ public class helicopter : MonoBehaviour
 					speedup = 0;
 				}
 				speed = (joy_left.transform.localScale.x - 13) + (joy_right.transform.localScale.x - 13);
-				if (!((rotor_pitch >= ((float)(1)))))
+				if (!(rotor_pitch >= 1))
 				{
 					rotor_pitch = 1;
 				}
 			}
 			// The facing check only runs after the helicopter has moved more than 2 units in x.
 			// The oldhx of 0 on the first pass just records a starting position.
-			if (!(Mathf.Abs(oldhx - ((Component)(this)).transform.position.x) <= ((float)(2))))
+			if (!(Mathf.Abs(oldhx - transform.position.x) <= 2))
 			{
-				if (oldhx != ((float)(0)))
+				if (oldhx != 0)
 				{
-					if (!((oldhx >= ((Component)(this)).transform.position.x)))
+					if (!(oldhx >= transform.position.x))
 					{
-						if (!(heli_rotate.transform.localEulerAngles.y <= ((float)(2))))
+						if (!(heli_rotate.transform.localEulerAngles.y <= 2))
 						{
 							GameObject rotateRight = heli_rotate;
 							Hashtable rotateRightArgs = new Hashtable();
-							rotateRightArgs.Add("y", ((float)(0.1)));
-							rotateRightArgs.Add("islocal", ((bool)(true)));
-							rotateRightArgs.Add("time", ((int)(1)));
-							rotateRightArgs.Add("easetype", ((string)("easeInOutQuad")));
+							rotateRightArgs.Add("y", 0.1f);
+							rotateRightArgs.Add("islocal", true);
+							rotateRightArgs.Add("time", 1);
+							rotateRightArgs.Add("easetype", "easeInOutQuad");
 							iTween.RotateTo(rotateRight, rotateRightArgs);
 						}
 					}
-					if (!((oldhx <= ((Component)(this)).transform.position.x)))
+					if (!(oldhx <= transform.position.x))
 					{
-						if (!(heli_rotate.transform.localEulerAngles.y >= ((float)(1))))
+						if (!(heli_rotate.transform.localEulerAngles.y >= 1))
 						{
 							GameObject rotateLeft = heli_rotate;
 							Hashtable rotateLeftArgs = new Hashtable();
-							rotateLeftArgs.Add("y", ((float)(179.9)));
-							rotateLeftArgs.Add("islocal", ((bool)(true)));
-							rotateLeftArgs.Add("time", ((int)(1)));
-							rotateLeftArgs.Add("easetype", ((string)("easeInOutQuad")));
+							rotateLeftArgs.Add("y", 179.9f);
+							rotateLeftArgs.Add("islocal", true);
+							rotateLeftArgs.Add("time", 1);
+							rotateLeftArgs.Add("easetype", "easeInOutQuad");
 							iTween.RotateTo(rotateLeft, rotateLeftArgs);
 						}
 					}
 				}
-				oldhx = ((Component)(this)).transform.position.x;
+				oldhx = transform.position.x;
 			}
 			// Near 0° or 180° the flat side sprite is shown. Between 2° and 178°, while the turn
 			// is in progress, the 3D model is shown instead.
-			if (heli_rotate.transform.localEulerAngles.y < ((float)(1)) || !(heli_rotate.transform.localEulerAngles.y <= ((float)(179))))
+			if (heli_rotate.transform.localEulerAngles.y < 1 || !(heli_rotate.transform.localEulerAngles.y <= 179))
 			{
 				heli_side.SetActiveRecursively(true);
 				heli3d.SetActiveRecursively(false);
 			}
-			if (!(((((heli_rotate.transform.localEulerAngles.y <= ((float)(2))) ? 1 : 0)) != 0)))
+			if (!(heli_rotate.transform.localEulerAngles.y <= 2))
 			{
-				if (!(((((heli_rotate.transform.localEulerAngles.y >= ((float)(178))) ? 1 : 0)) != 0)))
+				if (!(heli_rotate.transform.localEulerAngles.y >= 178))
 				{
 					heli_side.SetActiveRecursively(false);
 					heli3d.SetActiveRecursively(true);
@@ -272,20 +272,20 @@ public class helicopter : MonoBehaviour
 			}
 			// angle stays 0 unless the hinge is present and kruk_col is off, so in every other
 			// case kruk_col is switched on.
-			if ((((GameObject)getted_box) != ((GameObject)null)))
+			if (getted_box != null)
 			{
-				if ((((getted_box.hingeJoint) != ((HingeJoint)null)) && !((bool)kruk_col.collider.enabled)))
+				if (getted_box.hingeJoint != null && !kruk_col.collider.enabled)
 				{
-					angle = ((float)(Quaternion.Angle(getted_box.transform.rotation, kruk.transform.rotation)));
+					angle = Quaternion.Angle(getted_box.transform.rotation, kruk.transform.rotation);
 				}
-				if (!((((((angle >= ((float)(15))) ? 1 : 0)) != 0))))
+				if (!(angle >= 15))
 				{
 					kruk_col.collider.enabled = true;
 				}
 			}
 			// Setting damage to 1000 is the "already exploded" marker, so this block runs only
 			// once; the tilt check in FixedUpdate also skips forcing damage once it is 1000.
-			if (((((GlobalStore.damage >= ((int)(30))) ? 1 : 0)) != 0) && ((GlobalStore.damage != 1000) ? 1 : 0) != 0)
+			if (GlobalStore.damage >= 30 && GlobalStore.damage != 1000)
 			{
 				GlobalStore.damage = 1000;
 				GameObject h1 = GameObject.Find("heli_destroy_1");
@@ -294,9 +294,9 @@ public class helicopter : MonoBehaviour
 				GameObject h4 = GameObject.Find("heli_destroy_4");
 				GameObject h5 = GameObject.Find("heli_destroy_5");
 				dest_heli = GameObject.Find("heli_destroy");
-				Vector3 exp = ((Component)(this)).transform.position;
+				Vector3 exp = transform.position;
 				dest_heli.transform.position = exp;
-				((Component)(this)).rigidbody.isKinematic = true;
+				rigidbody.isKinematic = true;
 				kruk.rigidbody.isKinematic = true;
 				h1.renderer.enabled = true;
 				h2.renderer.enabled = true;
@@ -308,36 +308,36 @@ public class helicopter : MonoBehaviour
 				h3.rigidbody.isKinematic = false;
 				h4.rigidbody.isKinematic = false;
 				h5.rigidbody.isKinematic = false;
-				h1.rigidbody.AddExplosionForce(((float)(10000)), exp, ((float)(10)));
-				h2.rigidbody.AddExplosionForce(((float)(10000)), exp, ((float)(10)));
-				h3.rigidbody.AddExplosionForce(((float)(10000)), exp, ((float)(10)));
-				h4.rigidbody.AddExplosionForce(((float)(10000)), exp, ((float)(10)));
-				h5.rigidbody.AddExplosionForce(((float)(10000)), exp, ((float)(10)));
-				Invoke("moveHeliOut", ((float)(0.1)));
+				h1.rigidbody.AddExplosionForce(10000, exp, 10);
+				h2.rigidbody.AddExplosionForce(10000, exp, 10);
+				h3.rigidbody.AddExplosionForce(10000, exp, 10);
+				h4.rigidbody.AddExplosionForce(10000, exp, 10);
+				h5.rigidbody.AddExplosionForce(10000, exp, 10);
+				Invoke("moveHeliOut", 0.1f);
 				GameObject.Find("explosion").renderer.enabled = true;
 				dest_heli.animation.Play("explosion_anim");
 				GameObject.Find("crash_sound").audio.Play();
-				StartCoroutine_Auto(FadeAudio(((float)(1)), Fade.Out));
-				Invoke("playDestroyAnim", ((float)(3)));
+				StartCoroutine_Auto(FadeAudio(1, Fade.Out));
+				Invoke("playDestroyAnim", 3);
 			}
 			// point0 to point4 follow the rope path from the helicopter to the hook. Every offset
 			// is scaled by physic_koef to match the level scale.
-			inputVector = ((Component)(this)).transform.TransformDirection(new Vector3(0.7f * GlobalStore.physic_koef, -5 * GlobalStore.physic_koef, 5 * GlobalStore.physic_koef)) + ((Component)(this)).transform.position;
-			point0.transform.position = ((Vector3)inputVector);
-			inputVector = ((Component)(this)).transform.TransformDirection(new Vector3(0.7f * GlobalStore.physic_koef, -3.8f * GlobalStore.physic_koef, 5 * GlobalStore.physic_koef)) + ((Component)(this)).transform.position;
-			point1.transform.position = ((Vector3)inputVector);
-			inputVector = tros_2.transform.position - tros_2.transform.TransformDirection(new Vector3(((float)(0)), 0.5f * GlobalStore.physic_koef, 3 * GlobalStore.physic_koef));
-			point2.transform.position = ((Vector3)inputVector);
-			inputVector = kruk.transform.TransformDirection(new Vector3(((float)(0)), 1f * GlobalStore.physic_koef, 0.5f * GlobalStore.physic_koef)) + kruk.transform.position;
-			point3.transform.position = ((Vector3)inputVector);
-			inputVector = kruk.transform.TransformDirection(new Vector3(((float)(0)), -5 * GlobalStore.physic_koef, 0.5f * GlobalStore.physic_koef)) + kruk.transform.position;
-			point4.transform.position = ((Vector3)inputVector);
-			if ((((GameObject)getted_box) != ((GameObject)null)))
+			inputVector = transform.TransformDirection(new Vector3(0.7f * GlobalStore.physic_koef, -5 * GlobalStore.physic_koef, 5 * GlobalStore.physic_koef)) + transform.position;
+			point0.transform.position = inputVector;
+			inputVector = transform.TransformDirection(new Vector3(0.7f * GlobalStore.physic_koef, -3.8f * GlobalStore.physic_koef, 5 * GlobalStore.physic_koef)) + transform.position;
+			point1.transform.position = inputVector;
+			inputVector = tros_2.transform.position - tros_2.transform.TransformDirection(new Vector3(0, 0.5f * GlobalStore.physic_koef, 3 * GlobalStore.physic_koef));
+			point2.transform.position = inputVector;
+			inputVector = kruk.transform.TransformDirection(new Vector3(0, 1f * GlobalStore.physic_koef, 0.5f * GlobalStore.physic_koef)) + kruk.transform.position;
+			point3.transform.position = inputVector;
+			inputVector = kruk.transform.TransformDirection(new Vector3(0, -5 * GlobalStore.physic_koef, 0.5f * GlobalStore.physic_koef)) + kruk.transform.position;
+			point4.transform.position = inputVector;
+			if (getted_box != null)
 			{
 				kruk_3b.enabled = true;
-				kruk_3b.SetPosition(0, ((Vector3)(((Vector3)(getted_box.transform.position)))));
+				kruk_3b.SetPosition(0, getted_box.transform.position);
 				// The rope line uses the box's z, so it stays in the box's depth plane.
-				kruk_3b.SetPosition(1, ((Vector3)(new Vector3(point3.transform.position.x, point3.transform.position.y, getted_box.transform.position.z))));
+				kruk_3b.SetPosition(1, new Vector3(point3.transform.position.x, point3.transform.position.y, getted_box.transform.position.z));
 			}
 			else
 			{
@@ -348,42 +348,42 @@ public class helicopter : MonoBehaviour
 
 	public virtual void Pause()
 	{
-		Time.timeScale = ((float)(0));
+		Time.timeScale = 0;
 	}
 
 	public virtual void FixedUpdate()
 	{
 		{
 			Vector3 move;
-			if ((((((GameObject)finish) != ((GameObject)null)) && !((bool)endgame))))
+			if (finish != null && !endgame)
 			{
 				// Horizontal thrust is applied only outside a 9-unit radius of the finish. Inside
 				// that radius the completion check below takes over instead.
-				if (!(Vector3.Distance(finish.transform.position, ((Component)(this)).transform.position) <= 9 * GlobalStore.physic_koef))
+				if (!(Vector3.Distance(finish.transform.position, transform.position) <= 9 * GlobalStore.physic_koef))
 				{
-					move = ((Vector3)(((Vector3)Vector3.zero)));
+					move = Vector3.zero;
 					if (GlobalStore.control_type == "accel")
 					{
-						move = ((Vector3)(((Vector3)Input.acceleration)));
+						move = Input.acceleration;
 					}
 					// Thrust is applied 4 units above the centre while the tilt is small, which
 					// gives a righting torque. Once the tilt is 0.2 or more the force acts at the
 					// centre, so it no longer adds rotation.
-					if (!(Mathf.Abs(((Component)(this)).transform.rotation.z) >= 0.2f))
+					if (!(Mathf.Abs(transform.rotation.z) >= 0.2f))
 					{
-						inputVector = ((Component)(this)).transform.TransformDirection(new Vector3(((float)(0)), 4 * GlobalStore.physic_koef, ((float)(0))));
+						inputVector = transform.TransformDirection(new Vector3(0, 4 * GlobalStore.physic_koef, 0));
 					}
 					else
 					{
-						inputVector = ((Component)(this)).transform.TransformDirection(new Vector3(((float)(0)), ((float)(0)), ((float)(0))));
+						inputVector = transform.TransformDirection(new Vector3(0, 0, 0));
 					}
-					((Component)(this)).rigidbody.AddForceAtPosition(new Vector3(-move.y * 2500 * GlobalStore.physic_koef + speed * 700 * GlobalStore.physic_koef, ((float)(0)), ((float)(0))), ((Component)(this)).transform.position + inputVector);
+					rigidbody.AddForceAtPosition(new Vector3(-move.y * 2500 * GlobalStore.physic_koef + speed * 700 * GlobalStore.physic_koef, 0, 0), transform.position + inputVector);
 				}
-				if (!(Vector3.Distance(finish.transform.position, ((Component)(this)).transform.position) >= 9 * GlobalStore.physic_koef))
+				if (!(Vector3.Distance(finish.transform.position, transform.position) >= 9 * GlobalStore.physic_koef))
 				{
 					// The level counts as complete only when no "Box_in" slots remain, since each
 					// slot is destroyed in placeBox once it is filled.
-					boxinar = ((GameObject[])(((GameObject[])GameObject.FindGameObjectsWithTag("Box_in"))));
+					boxinar = GameObject.FindGameObjectsWithTag("Box_in");
 					// is_finished makes the win sequence and CheckBonus run once, even though
 					// FixedUpdate keeps firing inside the finish radius.
 					if (boxinar.Length == 0 && !is_finished)
@@ -403,66 +403,66 @@ public class helicopter : MonoBehaviour
 						GameObject.Find("skip2").renderer.enabled = false;
 						GameObject.Find("overglow").renderer.enabled = false;
 						overlay.renderer.enabled = true;
-						iTween.FadeTo(overlay, ((float)(0.7)), ((float)(0.5)));
+						iTween.FadeTo(overlay, 0.7f, 0.5f);
 						this.menu.animation.Play("menu_on");
-						StartCoroutine_Auto(FadeAudio(((float)(1)), Fade.Out));
+						StartCoroutine_Auto(FadeAudio(1, Fade.Out));
 						endgame = true;
 					}
 				}
 			}
-			if (!(((bool)(endgame))))
+			if (!endgame)
 			{
 				// A constant 300-unit lift applied above and just right of the centre counters
 				// gravity and keeps the body upright. speedup adds up to 500 more, or more than
 				// that in joystick mode.
-				inputVector = ((Vector3)(((Vector3)(((Component)(this)).transform.TransformDirection(new Vector3(0.25f, 2.5f, ((float)(0))))))));
-				((Component)((Component)(this)).transform).rigidbody.AddForce(((Vector3)(new Vector3(((float)(0)), ((float)((speedup * 500))), ((float)(0))))));
-				((Component)((Component)(this)).transform).rigidbody.AddForceAtPosition(((Vector3)(new Vector3(((float)(0)), ((float)(300)), ((float)(0))))), ((Vector3)(((Vector3)(((Vector3)(((Component)(this)).transform.position)) + ((Vector3)inputVector))))));
+				inputVector = transform.TransformDirection(new Vector3(0.25f, 2.5f, 0));
+				transform.rigidbody.AddForce(new Vector3(0, speedup * 500, 0));
+				transform.rigidbody.AddForceAtPosition(new Vector3(0, 300, 0), transform.position + inputVector);
 			}
 			else
 			{
 				// After the level ends, lift is replaced by a downward pull below the centre, so
 				// the helicopter settles and stays upright.
-				inputVector = ((Vector3)(((Vector3)(((Component)(this)).transform.TransformDirection(new Vector3(((float)(0)), ((float)((-10))), ((float)(0))))))));
-				((Component)((Component)(this)).transform).rigidbody.AddForceAtPosition(((Vector3)(new Vector3(((float)(0)), ((float)((-(200)))), ((float)(0))))), ((Vector3)(((Vector3)(((Vector3)(((Component)(this)).transform.position)) + ((Vector3)inputVector))))));
+				inputVector = transform.TransformDirection(new Vector3(0, -10, 0));
+				transform.rigidbody.AddForceAtPosition(new Vector3(0, -200, 0), transform.position + inputVector);
 			}
 			// A soft ceiling: above 22 units the downward force grows by 200 per unit of excess
 			// height. For example, 2 units over gives a force of -400.
-			if (!(((Component)(this)).transform.position.y <= 22 * GlobalStore.physic_koef))
+			if (!(transform.position.y <= 22 * GlobalStore.physic_koef))
 			{
-				((Component)(this)).rigidbody.AddForce(new Vector3(((float)(0)), -200 * (((Component)(this)).transform.position.y - 22 * GlobalStore.physic_koef), ((float)(0))));
+				rigidbody.AddForce(new Vector3(0, -200 * (transform.position.y - 22 * GlobalStore.physic_koef), 0));
 			}
 			// Tilting past 0.5 on the rotation quaternion's z component forces damage to 50, which
 			// is over the 30 threshold in Update, so a tilt this far always leads to the crash.
-			if (!(Mathf.Abs(((Component)(this)).transform.rotation.z) <= 0.5f) && GlobalStore.damage != 1000)
+			if (!(Mathf.Abs(transform.rotation.z) <= 0.5f) && GlobalStore.damage != 1000)
 			{
 				GlobalStore.damage = 50;
 			}
-			if ((((GameObject)target) != ((GameObject)null)) && (((GameObject)getted_box) == ((GameObject)null)))
+			if (target != null && getted_box == null)
 			{
 				// The rope is let out to 9.5 units only when a box is within 22 units. Otherwise
 				// it is pulled in to zero length.
-				if (!(Vector3.Distance(((Component)(this)).transform.position, target.transform.position) >= 22 * GlobalStore.physic_koef))
+				if (!(Vector3.Distance(transform.position, target.transform.position) >= 22 * GlobalStore.physic_koef))
 				{
 					tros.maxDistance = 9.5f * GlobalStore.physic_koef;
 				}
 				else
 				{
-					tros.maxDistance = ((float)(0));
-					tros.minDistance = ((float)(0));
+					tros.maxDistance = 0;
+					tros.minDistance = 0;
 				}
 				// Only objects tagged "Box" with no hinge yet can be hooked, within 3.5 units of
 				// the hook. breakTorque 2 lets the box tear free under a small twist.
-				if (!(Vector3.Distance(kruk.transform.position, target.transform.position) >= 3.5f * GlobalStore.physic_koef) && target.hingeJoint == ((HingeJoint)null) && target.tag == "Box")
+				if (!(Vector3.Distance(kruk.transform.position, target.transform.position) >= 3.5f * GlobalStore.physic_koef) && target.hingeJoint == null && target.tag == "Box")
 				{
 					target.AddComponent(typeof(HingeJoint));
 					Vector3 hingeAxis = target.hingeJoint.axis;
-					hingeAxis.x = ((float)(0));
+					hingeAxis.x = 0;
 					target.hingeJoint.axis = hingeAxis;
 					hingeAxis = target.hingeJoint.axis;
-					hingeAxis.z = ((float)(1));
+					hingeAxis.z = 1;
 					target.hingeJoint.axis = hingeAxis;
-					target.hingeJoint.breakTorque = ((float)(2));
+					target.hingeJoint.breakTorque = 2;
 					kruk.renderer.enabled = false;
 					kruk.collider.enabled = false;
 					// The hook is snapped onto the box centre in x and y before the joint is
@@ -480,11 +480,11 @@ public class helicopter : MonoBehaviour
 			}
 			// A placed box is retagged "Untagged", which keeps it from being dropped or placed
 			// again while placeBox is still pending.
-			if ((((GameObject)target_in) != ((GameObject)null)) && (((GameObject)getted_box) != ((GameObject)null)) && getted_box.tag != "Untagged")
+			if (target_in != null && getted_box != null && getted_box.tag != "Untagged")
 			{
 				if (!(Vector3.Distance(getted_box.transform.position, target_in.transform.position) >= 3.5f * GlobalStore.physic_koef) && !(Quaternion.Angle(getted_box.transform.rotation, target_in.transform.rotation) >= 30f))
 				{
-					GameObject place = GetNearestTaggedObject("Box_in", getted_box.transform.position + new Vector3(((float)(0)), -7 * GlobalStore.physic_koef, ((float)(0))));
+					GameObject place = GetNearestTaggedObject("Box_in", getted_box.transform.position + new Vector3(0, -7 * GlobalStore.physic_koef, 0));
 					// The held box only fits a slot whose mesh has exactly the same height; the
 					// float values are compared with no tolerance.
 					if (((MeshFilter)getted_box.GetComponent(typeof(MeshFilter))).mesh.bounds.size.y == ((MeshFilter)target_in.GetComponent(typeof(MeshFilter))).mesh.bounds.size.y)
@@ -494,28 +494,28 @@ public class helicopter : MonoBehaviour
 						// box from being set into a slot while a closer slot is the one under it.
 						if (Vector3.Distance(place.transform.position, getted_box.transform.position) > 10 * GlobalStore.physic_koef || place == target_in)
 						{
-							UnityEngine.Object.Destroy((HingeJoint)getted_box.GetComponent(typeof(HingeJoint)));
+							UnityEngine.Object.Destroy(getted_box.GetComponent(typeof(HingeJoint)));
 							get_sound.Play();
 							GameObject movedBox = getted_box;
 							Hashtable moveArgs = new Hashtable();
-							moveArgs.Add("x", ((float)(target_in.transform.position.x)));
-							moveArgs.Add("y", ((float)(target_in.transform.position.y)));
-							moveArgs.Add("time", ((float)(0.1)));
-							moveArgs.Add("easetype", ((string)("easeOutQuad")));
+							moveArgs.Add("x", target_in.transform.position.x);
+							moveArgs.Add("y", target_in.transform.position.y);
+							moveArgs.Add("time", 0.1f);
+							moveArgs.Add("easetype", "easeOutQuad");
 							iTween.MoveTo(movedBox, moveArgs);
 							// The 0.1 s delay matches the iTween move time, so placeBox snaps and
 							// joins the box once the tween has finished.
-							Invoke("placeBox", ((float)(0.1)));
+							Invoke("placeBox", 0.1f);
 							Quaternion boxRotation = getted_box.transform.rotation;
 							boxRotation.z = target_in.transform.rotation.z;
 							getted_box.transform.rotation = boxRotation;
 							getted_box.tag = "Untagged";
 							getted_box.rigidbody.isKinematic = true;
-							tros.maxDistance = ((float)(0));
-							tros.minDistance = ((float)(0));
+							tros.maxDistance = 0;
+							tros.minDistance = 0;
 							kruk.collider.enabled = true;
 							kruk.renderer.enabled = true;
-							boxinar = ((GameObject[])(((GameObject[])GameObject.FindGameObjectsWithTag("Box_in"))));
+							boxinar = GameObject.FindGameObjectsWithTag("Box_in");
 							if (boxinar.Length == 1)
 							{
 								GameObject arrow = GameObject.Find("arrow_back");
@@ -534,12 +534,12 @@ public class helicopter : MonoBehaviour
 					// the slot. It only releases the hook once the HingeJoint is gone, which
 					// happens when the joint breaks under the 2-unit torque limit or is destroyed
 					// elsewhere.
-					if (getted_box.GetComponent("HingeJoint") == ((UnityEngine.Component)null) && getted_box != ((GameObject)null))
+					if (getted_box.GetComponent("HingeJoint") == null && getted_box != null)
 					{
 						getted_box = null;
 						target = null;
-						tros.maxDistance = ((float)(0));
-						tros.minDistance = ((float)(0));
+						tros.maxDistance = 0;
+						tros.minDistance = 0;
 						kruk.collider.enabled = true;
 						kruk_col.collider.enabled = false;
 						kruk.renderer.enabled = true;
@@ -567,16 +567,16 @@ public class helicopter : MonoBehaviour
 	public virtual void ScanForTarget()
 	{
 		bool shown = true;
-		if ((((GameObject)getted_box) == ((GameObject)null)))
+		if (getted_box == null)
 		{
-			target = ((GameObject)(((GameObject)GetNearestTaggedObject("Box", kruk.transform.position))));
+			target = GetNearestTaggedObject("Box", kruk.transform.position);
 		}
-		if ((((GameObject)getted_box) != ((GameObject)null)))
+		if (getted_box != null)
 		{
-			target_in = ((GameObject)(((GameObject)GetNearestTaggedObject("Box_in", kruk.transform.position))));
+			target_in = GetNearestTaggedObject("Box_in", kruk.transform.position);
 		}
-		GameObject b = ((GameObject)(((GameObject)GetNearestTaggedObject("Bonus"))));
-		if (b != null && !(Vector3.Distance(((Component)(this)).transform.position, b.transform.position) >= 10 * GlobalStore.physic_koef) && b.renderer.enabled == shown)
+		GameObject b = GetNearestTaggedObject("Bonus");
+		if (b != null && !(Vector3.Distance(transform.position, b.transform.position) >= 10 * GlobalStore.physic_koef) && b.renderer.enabled == shown)
 		{
 			star_sound.Play();
 			b.renderer.enabled = false;
@@ -585,7 +585,7 @@ public class helicopter : MonoBehaviour
 
 	public virtual GameObject GetNearestTaggedObject(object searchTag)
 	{
-		return GetNearestTaggedObject(searchTag, ((Component)(this)).transform.position);
+		return GetNearestTaggedObject(searchTag, transform.position);
 	}
 
 	/// <summary>
@@ -595,14 +595,14 @@ public class helicopter : MonoBehaviour
 	public virtual GameObject GetNearestTaggedObject(object searchTag, Vector3 pos)
 	{
 		{
-			float dist = ((float)(Single.PositiveInfinity));
+			float dist = Single.PositiveInfinity;
 			object tagName = searchTag;
 			if (!(searchTag is string))
 			{
 				tagName = RuntimeServices.Coerce(tagName, typeof(string));
 			}
 			GameObject[] gos = GameObject.FindGameObjectsWithTag((string)tagName);
-			GameObject nearest = ((GameObject)(null));
+			GameObject nearest = null;
 			float curDist;
 			for (int i = 0; i < gos.Length; i++)
 			{
@@ -627,8 +627,8 @@ public class helicopter : MonoBehaviour
 		float bonusy = 0;
 		if (is_finished)
 		{
-			GameObject[] arr = ((GameObject[])(((GameObject[])GameObject.FindGameObjectsWithTag("Bonus"))));
-			float c = ((float)(0));
+			GameObject[] arr = GameObject.FindGameObjectsWithTag("Bonus");
+			float c = 0;
 			for (int i = 0; i < arr.Length; i++)
 			{
 				if (!arr[i].renderer.enabled)
@@ -641,11 +641,11 @@ public class helicopter : MonoBehaviour
 			bonusy = c / arr.Length;
 			if (arr.Length == 0)
 			{
-				bonusy = ((float)(1));
+				bonusy = 1;
 			}
-			GameObject s1 = ((GameObject)(((GameObject)GameObject.Find("star_glow_1"))));
-			GameObject s2 = ((GameObject)(((GameObject)GameObject.Find("star_glow_2"))));
-			GameObject s3 = ((GameObject)(((GameObject)GameObject.Find("star_glow_3"))));
+			GameObject s1 = GameObject.Find("star_glow_1");
+			GameObject s2 = GameObject.Find("star_glow_2");
+			GameObject s3 = GameObject.Find("star_glow_3");
 			if (!(bonusy >= 0.5f) && !(bonusy <= 0))
 			{
 				s1.renderer.enabled = true;
@@ -655,7 +655,7 @@ public class helicopter : MonoBehaviour
 				s1.renderer.enabled = true;
 				s2.renderer.enabled = true;
 			}
-			if ((bonusy == ((float)(1))))
+			if (bonusy == 1)
 			{
 				s1.renderer.enabled = true;
 				s2.renderer.enabled = true;
@@ -682,11 +682,11 @@ public class helicopter : MonoBehaviour
 		float start = fadeType != Fade.In ? 0.3f : 0;
 		float end = fadeType != Fade.In ? 0 : 0.3f;
 		float i = 0;
-		float step = 1f / ((float)(timer));
+		float step = 1f / timer;
 		while ((i <= 1f))
 		{
-			i += step * ((float)(Time.deltaTime));
-			rotor_sound.audio.volume = ((float)(Mathf.Lerp(((float)(start)), ((float)(end)), ((float)(i)))));
+			i += step * Time.deltaTime;
+			rotor_sound.audio.volume = Mathf.Lerp(start, end, i);
 			yield return null;
 		}
 	}
@@ -697,7 +697,7 @@ public class helicopter : MonoBehaviour
 	public virtual void moveHeliOut()
 	{
 		Vector3 heliPos = GameObject.Find("Helicopter").transform.position;
-		heliPos.y = ((float)(100));
+		heliPos.y = 100;
 		GameObject.Find("Helicopter").transform.position = heliPos;
 	}
 
@@ -715,10 +715,10 @@ public class helicopter : MonoBehaviour
 		// Destroy is deferred until the end of the frame, so target_in can still be read on the
 		// next line to copy its FixedJoint's connected body.
 		UnityEngine.Object.Destroy(target_in);
-		FixedJoint joiny = ((FixedJoint)(getted_box.AddComponent(typeof(FixedJoint))));
+		FixedJoint joiny = (FixedJoint)getted_box.AddComponent(typeof(FixedJoint));
 		joiny.connectedBody = ((FixedJoint)target_in.GetComponent(typeof(FixedJoint))).connectedBody;
 		getted_box.renderer.enabled = false;
-		Component[] rends = ((Component[])(((Component[])getted_box.GetComponentsInChildren(typeof(Renderer)))));
+		Component[] rends = getted_box.GetComponentsInChildren(typeof(Renderer));
 		for (int z = 0; z < rends.Length; z++)
 		{
 			if (rends[z].gameObject.name == "box_g")
@@ -759,7 +759,7 @@ public class helicopter : MonoBehaviour
 		GameObject.Find("next").renderer.material.color = nextColor;
 		// "skip" is offered only for the next unplayed level and only when it is not the last
 		// level.
-		if (((((GlobalStore.current_level == GlobalStore.played_levels + 1) ? 1 : 0)) != 0) && ((GlobalStore.current_level < GlobalStore.max_levels) ? 1 : 0) != 0)
+		if (GlobalStore.current_level == GlobalStore.played_levels + 1 && GlobalStore.current_level < GlobalStore.max_levels)
 		{
 			GameObject.Find("skip").renderer.enabled = true;
 			GameObject.Find("skip2").renderer.enabled = true;
@@ -770,6 +770,6 @@ public class helicopter : MonoBehaviour
 		GameObject menu = GameObject.Find("Menu");
 		menu.animation.Play("menu_on");
 		overlay.renderer.enabled = true;
-		iTween.FadeTo(overlay, ((float)(0.7)), ((float)(0.5)));
+		iTween.FadeTo(overlay, 0.7f, 0.5f);
 	}
 }
