@@ -62,7 +62,7 @@ public class menu : MonoBehaviour
         // max_levels 20 and a saved 25, played_levels becomes 19 and button 20 is the next one.
         if (GlobalStore.played_levels >= GlobalStore.max_levels)
         {
-                GlobalStore.played_levels = (int)(GlobalStore.max_levels - 1);
+                GlobalStore.played_levels = GlobalStore.max_levels - 1;
         }
         for (int i = 1; i <= GlobalStore.played_levels; i++)
         {
@@ -178,23 +178,23 @@ public class menu : MonoBehaviour
             if (!(transform.position.x < -132))
             {
                 state = 0;
-                iTween.MoveTo(gameObject, iTween.Hash((object)"x", (object)0, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
-                iTween.MoveTo(GameObject.Find("logo"), iTween.Hash((object)"y", (object)8.983036f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad", (object)"islocal", (object)true));
-                iTween.MoveTo(GameObject.Find("touch"), iTween.Hash((object)"y", (object)-6.454659f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad", (object)"islocal", (object)true));
-                iTween.MoveTo(GameObject.Find("copyright"), iTween.Hash((object)"y", (object)-27.90076f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad", (object)"islocal", (object)true));
+                iTween.MoveTo(gameObject, iTween.Hash("x", 0, "time", 1, "easetype", "easeInOutQuad"));
+                iTween.MoveTo(GameObject.Find("logo"), iTween.Hash("y", 8.983036f, "time", 1, "easetype", "easeInOutQuad", "islocal", true));
+                iTween.MoveTo(GameObject.Find("touch"), iTween.Hash("y", -6.454659f, "time", 1, "easetype", "easeInOutQuad", "islocal", true));
+                iTween.MoveTo(GameObject.Find("copyright"), iTween.Hash("y", -27.90076f, "time", 1, "easetype", "easeInOutQuad", "islocal", true));
                 // The pages indicator is only lowered when leaving the first level page.
                 if (transform.position.x == -132)
                 {
-                    iTween.MoveTo(GameObject.Find("pages"), iTween.Hash((object)"y", (object)-8, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                    iTween.MoveTo(GameObject.Find("pages"), iTween.Hash("y", -8, "time", 1, "easetype", "easeInOutQuad"));
                 }
                 if (GameObject.Find("SelectHelicopter").transform.position.x == 0)
                 {
-                    iTween.MoveTo(GameObject.Find("SelectHelicopter"), iTween.Hash((object)"x", (object)132, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                    iTween.MoveTo(GameObject.Find("SelectHelicopter"), iTween.Hash("x", 132, "time", 1, "easetype", "easeInOutQuad"));
                 }
             }
             if (transform.position.x == -264)
             {
-                iTween.MoveTo(gameObject, iTween.Hash((object)"x", (object)-132, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                iTween.MoveTo(gameObject, iTween.Hash("x", -132, "time", 1, "easetype", "easeInOutQuad"));
                 GameObject.Find("point1g").renderer.enabled = true;
                 GameObject.Find("point2g").renderer.enabled = false;
             }
@@ -211,7 +211,7 @@ public class menu : MonoBehaviour
             {
             if (transform.position.x == -132)
             {
-                iTween.MoveTo(gameObject, iTween.Hash((object)"x", (object)-264, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                iTween.MoveTo(gameObject, iTween.Hash("x", -264, "time", 1, "easetype", "easeInOutQuad"));
                 GameObject.Find("point1g").renderer.enabled = false;
                 GameObject.Find("point2g").renderer.enabled = true;
             }
@@ -221,14 +221,14 @@ public class menu : MonoBehaviour
         if (Input.GetMouseButtonUp(0))
         {
             // A release within 10 px of the press counts as a tap, not a swipe.
-            if (!(Mathf.Abs(oldx - (float)Input.mousePosition.x) >= (int)(10)))
+            if (!(Mathf.Abs(oldx - Input.mousePosition.x) >= 10))
             {
-            selected = GetNearestTaggedObject((string)("Selector"), (Vector3)(ray));
+            selected = GetNearestTaggedObject("Selector", ray);
             if (ray.x != 0)
             {
             // The tap must be within 10 world units of the nearest Selector. Otherwise it goes to
             // the title-screen branch below.
-            if (!(Vector3.Distance(ray, selected.transform.position) >= (int)(10)))
+            if (!(Vector3.Distance(ray, selected.transform.position) >= 10))
             {
             if (selected.name == "rate_app")
             {
@@ -278,14 +278,14 @@ public class menu : MonoBehaviour
                         click_sound.Play();
                         // Opens the settings panel: the title elements move out and Properties
                         // slides to x 0.
-                        iTween.MoveTo(GameObject.Find("logo"), iTween.Hash((object)"y", (object)18.55453f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
-                        iTween.MoveTo(GameObject.Find("touch"), iTween.Hash((object)"y", (object)-34.40955f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
-                        iTween.MoveTo(GameObject.Find("copyright"), iTween.Hash((object)"y", (object)-39.59958f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                        iTween.MoveTo(GameObject.Find("logo"), iTween.Hash("y", 18.55453f, "time", 1, "easetype", "easeInOutQuad"));
+                        iTween.MoveTo(GameObject.Find("touch"), iTween.Hash("y", -34.40955f, "time", 1, "easetype", "easeInOutQuad"));
+                        iTween.MoveTo(GameObject.Find("copyright"), iTween.Hash("y", -39.59958f, "time", 1, "easetype", "easeInOutQuad"));
                         if (GameObject.Find("SelectHelicopter").transform.position.x == 0)
                         {
-                            iTween.MoveTo(GameObject.Find("SelectHelicopter"), iTween.Hash((object)"x", (object)-132, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                            iTween.MoveTo(GameObject.Find("SelectHelicopter"), iTween.Hash("x", -132, "time", 1, "easetype", "easeInOutQuad"));
                         }
-                        iTween.MoveTo(GameObject.Find("Properties"), iTween.Hash((object)"x", (object)0, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                        iTween.MoveTo(GameObject.Find("Properties"), iTween.Hash("x", 0, "time", 1, "easetype", "easeInOutQuad"));
                     }
                     else
                     {
@@ -295,9 +295,9 @@ public class menu : MonoBehaviour
                             click_sound.Play();
                             state = 0;
                             GlobalStore.control_type = "accel";
-                            iTween.MoveTo(GameObject.Find("logo"), iTween.Hash((object)"y", (object)8.983036f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
-                            iTween.MoveTo(GameObject.Find("touch"), iTween.Hash((object)"y", (object)-6.454659f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
-                            iTween.MoveTo(GameObject.Find("copyright"), iTween.Hash((object)"y", (object)-27.90076f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                            iTween.MoveTo(GameObject.Find("logo"), iTween.Hash("y", 8.983036f, "time", 1, "easetype", "easeInOutQuad"));
+                            iTween.MoveTo(GameObject.Find("touch"), iTween.Hash("y", -6.454659f, "time", 1, "easetype", "easeInOutQuad"));
+                            iTween.MoveTo(GameObject.Find("copyright"), iTween.Hash("y", -27.90076f, "time", 1, "easetype", "easeInOutQuad"));
                             GameObject.Find("glow_accel").renderer.enabled = true;
                             GameObject.Find("glow_keys").renderer.enabled = false;
                             GameObject.Find("glow_joy").renderer.enabled = false;
@@ -307,7 +307,7 @@ public class menu : MonoBehaviour
                             // Choosing a scheme closes the panel by moving Properties to x 100 and
                             // returns to state 0. The choice is saved at once, so it survives a
                             // restart.
-                            iTween.MoveTo(GameObject.Find("Properties"), iTween.Hash((object)"x", (object)100, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                            iTween.MoveTo(GameObject.Find("Properties"), iTween.Hash("x", 100, "time", 1, "easetype", "easeInOutQuad"));
                             PlayerPrefs.SetString("control_type", "accel");
                             PlayerPrefs.Save();
                         }
@@ -318,16 +318,16 @@ public class menu : MonoBehaviour
                                 click_sound.Play();
                                 state = 0;
                                 GlobalStore.control_type = "keys";
-                                iTween.MoveTo(GameObject.Find("logo"), iTween.Hash((object)"y", (object)8.983036f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
-                                iTween.MoveTo(GameObject.Find("touch"), iTween.Hash((object)"y", (object)-6.454659f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
-                                iTween.MoveTo(GameObject.Find("copyright"), iTween.Hash((object)"y", (object)-27.90076f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                                iTween.MoveTo(GameObject.Find("logo"), iTween.Hash("y", 8.983036f, "time", 1, "easetype", "easeInOutQuad"));
+                                iTween.MoveTo(GameObject.Find("touch"), iTween.Hash("y", -6.454659f, "time", 1, "easetype", "easeInOutQuad"));
+                                iTween.MoveTo(GameObject.Find("copyright"), iTween.Hash("y", -27.90076f, "time", 1, "easetype", "easeInOutQuad"));
                                 GameObject.Find("glow_accel").renderer.enabled = false;
                                 GameObject.Find("glow_keys").renderer.enabled = true;
                                 GameObject.Find("glow_joy").renderer.enabled = false;
                                 GameObject.Find("control_gyro").renderer.material.color = Color.black;
                                 GameObject.Find("control_keys").renderer.material.color = Color.white;
                                 GameObject.Find("control_joystik").renderer.material.color = Color.black;
-                                iTween.MoveTo(GameObject.Find("Properties"), iTween.Hash((object)"x", (object)100, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                                iTween.MoveTo(GameObject.Find("Properties"), iTween.Hash("x", 100, "time", 1, "easetype", "easeInOutQuad"));
                                 PlayerPrefs.SetString("control_type", "keys");
                                 PlayerPrefs.Save();
                             }
@@ -338,16 +338,16 @@ public class menu : MonoBehaviour
                                     click_sound.Play();
                                     state = 0;
                                     GlobalStore.control_type = "joy";
-                                    iTween.MoveTo(GameObject.Find("logo"), iTween.Hash((object)"y", (object)8.983036f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
-                                    iTween.MoveTo(GameObject.Find("touch"), iTween.Hash((object)"y", (object)-6.454659f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
-                                    iTween.MoveTo(GameObject.Find("copyright"), iTween.Hash((object)"y", (object)-27.90076f, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                                    iTween.MoveTo(GameObject.Find("logo"), iTween.Hash("y", 8.983036f, "time", 1, "easetype", "easeInOutQuad"));
+                                    iTween.MoveTo(GameObject.Find("touch"), iTween.Hash("y", -6.454659f, "time", 1, "easetype", "easeInOutQuad"));
+                                    iTween.MoveTo(GameObject.Find("copyright"), iTween.Hash("y", -27.90076f, "time", 1, "easetype", "easeInOutQuad"));
                                     GameObject.Find("glow_accel").renderer.enabled = false;
                                     GameObject.Find("glow_keys").renderer.enabled = false;
                                     GameObject.Find("glow_joy").renderer.enabled = true;
                                     GameObject.Find("control_gyro").renderer.material.color = Color.black;
                                     GameObject.Find("control_keys").renderer.material.color = Color.black;
                                     GameObject.Find("control_joystik").renderer.material.color = Color.white;
-                                    iTween.MoveTo(GameObject.Find("Properties"), iTween.Hash((object)"x", (object)100, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                                    iTween.MoveTo(GameObject.Find("Properties"), iTween.Hash("x", 100, "time", 1, "easetype", "easeInOutQuad"));
                                     PlayerPrefs.SetString("control_type", "joy");
                                     PlayerPrefs.Save();
                                 }
@@ -358,9 +358,9 @@ public class menu : MonoBehaviour
                                         click_sound.Play();
                                         // Picking a helicopter slides both the menu and the
                                         // selector to the first level page (-132).
-                                        iTween.MoveTo(gameObject, iTween.Hash((object)"x", (object)-132, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
-                                        iTween.MoveTo(GameObject.Find("SelectHelicopter"), iTween.Hash((object)"x", (object)-132, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
-                                        iTween.MoveTo(GameObject.Find("pages"), iTween.Hash((object)"y", (object)0, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                                        iTween.MoveTo(gameObject, iTween.Hash("x", -132, "time", 1, "easetype", "easeInOutQuad"));
+                                        iTween.MoveTo(GameObject.Find("SelectHelicopter"), iTween.Hash("x", -132, "time", 1, "easetype", "easeInOutQuad"));
+                                        iTween.MoveTo(GameObject.Find("pages"), iTween.Hash("y", 0, "time", 1, "easetype", "easeInOutQuad"));
                                         GlobalStore.current_heli = 0;
                                     }
                                     else
@@ -370,9 +370,9 @@ public class menu : MonoBehaviour
                                         if (selected.name == "select_h2" && heliunlocked == true)
                                         {
                                             click_sound.Play();
-                                            iTween.MoveTo(gameObject, iTween.Hash((object)"x", (object)-132, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
-                                            iTween.MoveTo(GameObject.Find("SelectHelicopter"), iTween.Hash((object)"x", (object)-132, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
-                                            iTween.MoveTo(GameObject.Find("pages"), iTween.Hash((object)"y", (object)0, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                                            iTween.MoveTo(gameObject, iTween.Hash("x", -132, "time", 1, "easetype", "easeInOutQuad"));
+                                            iTween.MoveTo(GameObject.Find("SelectHelicopter"), iTween.Hash("x", -132, "time", 1, "easetype", "easeInOutQuad"));
+                                            iTween.MoveTo(GameObject.Find("pages"), iTween.Hash("y", 0, "time", 1, "easetype", "easeInOutQuad"));
                                             GlobalStore.current_heli = 1;
                                         }
                                         else
@@ -456,7 +456,7 @@ public class menu : MonoBehaviour
                             float single = pos;
                             vector.x = single;
                             GameObject.Find("SelectHelicopter").transform.position = vector;
-                            iTween.MoveTo(GameObject.Find("SelectHelicopter"), iTween.Hash((object)"x", (object)0, (object)"time", (object)1, (object)"easetype", (object)"easeInOutQuad"));
+                            iTween.MoveTo(GameObject.Find("SelectHelicopter"), iTween.Hash("x", 0, "time", 1, "easetype", "easeInOutQuad"));
                             state = 1;
                     }
                 }
