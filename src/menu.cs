@@ -70,19 +70,19 @@ public class menu : MonoBehaviour
                 // A missing key reads as 0, which shows no stars. The bands are (0, 0.5) for one
                 // star, [0.5, 1) for two, and exactly 1 for three. Any value above 1 also shows no
                 // stars.
-                float _time = PlayerPrefs.GetFloat("level_score_"+i);
+                float score = PlayerPrefs.GetFloat("level_score_"+i);
                 FindChild(po, "glow_red").renderer.enabled = false;
                 FindChild(po, "number").renderer.material.color = Color.white;
-                if (_time < 0.5f && _time > 0)
+                if (score < 0.5f && score > 0)
                 {
                     FindChild(po, "star_glow_1").renderer.enabled = true;
                 }
-                if (_time < 1f && _time >= 0.5f)
+                if (score < 1f && score >= 0.5f)
                 {
                     FindChild(po, "star_glow_1").renderer.enabled = true;
                     FindChild(po, "star_glow_2").renderer.enabled = true;
                 }
-                if (_time == 1)
+                if (score == 1)
                 {
                     FindChild(po, "star_glow_1").renderer.enabled = true;
                     FindChild(po, "star_glow_2").renderer.enabled = true;
