@@ -123,10 +123,10 @@ public class menu_over : MonoBehaviour
 					}
 					// Each pixel of drag changes the scale by 0.02, so 50 pixels left of the
 					// origin gives 13 + 1 = 14, then clamped to 12..14 on both axes.
-					float x5 = 13 - (joypos.x - Input.GetTouch(i).position.x) * 0.02f;
-					gameObject.transform.localScale = new Vector3(x5, gameObject.transform.localScale.y, gameObject.transform.localScale.z);
-					float y2 = 13 - (joypos.y - Input.GetTouch(i).position.y) * 0.02f;
-					gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x, y2, gameObject.transform.localScale.z);
+					float scaleX = 13 - (joypos.x - Input.GetTouch(i).position.x) * 0.02f;
+					gameObject.transform.localScale = new Vector3(scaleX, gameObject.transform.localScale.y, gameObject.transform.localScale.z);
+					float scaleY = 13 - (joypos.y - Input.GetTouch(i).position.y) * 0.02f;
+					gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x, scaleY, gameObject.transform.localScale.z);
 					if (gameObject.transform.localScale.x > 14)
 					{
 						gameObject.transform.localScale = new Vector3(14, gameObject.transform.localScale.y, gameObject.transform.localScale.z);
